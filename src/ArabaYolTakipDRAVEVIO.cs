@@ -18,7 +18,7 @@ public class ArabaYolTakipDRAVEVIO : MonoBehaviour
 	private float throttleInput;
 	private float steering;
 	private float handbrake;
-	private AktarmaOrganlari drivetrain;
+	private Drivetrain drivetrain;
 	public float veloSteerReleaseTime;
 	public float inertiaFactor = 1.5f;
 	float lastShiftTime = -1;
@@ -48,7 +48,7 @@ public class ArabaYolTakipDRAVEVIO : MonoBehaviour
 		// Scaled once here, so this component must start only once per body.
 		GetComponent<Rigidbody>().inertiaTensor *= inertiaFactor;
 
-		drivetrain = GetComponent(typeof(AktarmaOrganlari)) as AktarmaOrganlari;
+		drivetrain = GetComponent(typeof(Drivetrain)) as Drivetrain;
 	}
 	public float slipVelo
 	{

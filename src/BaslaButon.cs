@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
-public class BaslaButon : MonoBehaviour
+public class BaslaButon : MonoBehaviour, IPointerDownHandler
 {
 	public GameObject[] Secenekler;
 	public GameObject YukleniyorNesnesi;

@@ -17,6 +17,7 @@ public class Boyama : MonoBehaviour
 			{
 				sayac += 1;
 				GetComponent<YakıtPuanKontrol>().Puan -= 50;
+				PlayerPrefs.SetInt("Puan", (int)GetComponent<YakıtPuanKontrol>().Puan);
 				for (int i = 0; i < BoyanacakParcalar.Length; i++)
 				{
 					BoyanacakParcalar[i].gameObject.GetComponent<Renderer>().materials[1].color = Renk[sayac];

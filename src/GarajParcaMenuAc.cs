@@ -13,10 +13,10 @@ public class GarajParcaMenuAc : MonoBehaviour, IPointerDownHandler
     public GameObject[] KapatılacakMenuler;
     public void OnPointerDown(PointerEventData data)
     {
-        AcilacakMenu.GetComponent<SlaytAnimasyonluGetirGotur>().Aktif = true;
+        AcilacakMenu.GetComponent<GarajSlaytAnimasyonluGetirGotur>().Aktif = true;
         for(int a=0;a<KapatılacakMenuler.Length; a++)
         {
-            KapatılacakMenuler[a].GetComponent<SlaytAnimasyonluGetirGotur>().Aktif = false;
+            KapatılacakMenuler[a].GetComponent<GarajSlaytAnimasyonluGetirGotur>().Aktif = false;
         }
     }
     
