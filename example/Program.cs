@@ -15,7 +15,7 @@ public static class Sahne {
 		Engine.Reset();
 		PlayerPrefs.SetString("Araba", "Araba1");
 		Kutu(Nesne("Zemin", null, new Vector3(0, -0.5f, 0)), new Vector3(4000, 1, 4000), false);
-		GameObject istasyon = Nesne("YakitIstasyonu", null, new Vector3(75, 1, 395));
+		GameObject istasyon = Nesne("YakitIstasyonu", null, new Vector3(80, 1, 380));
 		istasyon.tag = "YakıtIstasyonu";
 		Kutu(istasyon, new Vector3(30, 4, 30), true);
 

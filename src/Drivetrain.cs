@@ -8,7 +8,7 @@ using UnityEngine;
 public class Drivetrain : MonoBehaviour {
 
 	public Wheel[] poweredWheels = new Wheel[0];
-	public float[] gearRatios = { -3.2f, 0, 3.2f, 2.1f, 1.5f, 1.2f, 1.0f };
+	public float[] gearRatios = { -3.2f, 0, 3.2f, 2.1f, 1.5f, 1.2f };
 	public float finalDriveRatio = 3.4f;
 	public float maxTorque = 350;
 	public float minRPM = 1000;

@@ -65,7 +65,12 @@ public class Wheel : MonoBehaviour {
 			float c = dt / I * radius * kz;
 			float fz = kz * ((w + c * vz) / (1 + c * radius) * radius - vz), fx = -kx * vx;
 			float f = Mathf.Sqrt(fz * fz + fx * fx);
-			if (f > max) {
+			if (f > max && fz * vz > 0) {
+				// A driven wheel keeps its side grip first and spins.
+				fx = Mathf.Clamp(fx, -max, max);
+				fz = Mathf.Sign(fz) * Mathf.Sqrt(max * max - fx * fx);
+			} else if (f > max) {
+				// A braked or locked wheel slides along its slip.
 				fz *= max / f;
 				fx *= max / f;
 			}

@@ -52,7 +52,7 @@ public class FuelScoreTests : SceneTest
 		car.ThrottleDegeri = 1;
 		araba.GetComponent<Drivetrain>().gear = 1;
 		Yakit.Yakıt = -1;
-		Engine.Run(0.1f);
+		Engine.Frame();
 		Assert.True(car.Gaz);
 		Engine.Run(2);
 		Assert.False(car.Gaz);
