@@ -184,7 +184,11 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return _parent == null ? localRotation : _parent.rotation * localRotation; }
-			set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
+			set
+			{
+				value = Quaternion.Normalize(value);
+				localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
+			}
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
