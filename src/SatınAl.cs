@@ -18,6 +18,8 @@ public class SatınAl : MonoBehaviour, IPointerDownHandler
         {
             PlayerPrefs.SetInt("Puan", Puan - SecenekPuanı);
             PlayerPrefs.SetString(SecenekTuru, SecenekAdi);
+            // The saved option costs nothing, as GarajArabaDegistir shows it.
+            SecenekPuanı = 0;
         }
     }
 }
