@@ -32,7 +32,6 @@ namespace UnityEngine
 
 		public Vector3 worldCenterOfMass { get { return transform.TransformPoint(centerOfMass); } }
 		public void AddForce(Vector3 f) { force += f; }
-		public void AddTorque(Vector3 t) { torque += t; }
 		public void AddForceAtPosition(Vector3 f, Vector3 position) { force += f; torque += Vector3.Cross(position - worldCenterOfMass, f); }
 		public Vector3 GetPointVelocity(Vector3 p) { return velocity + Vector3.Cross(angularVelocity, p - worldCenterOfMass); }
 
@@ -91,7 +90,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Vector3 relativeVelocity;
 	}
 
 	public static class Physics
@@ -140,23 +138,23 @@ namespace UnityEngine
 					Tuple<Collider, Collider> pair = Tuple.Create<Collider, Collider>(a, b);
 					now.Add(pair);
 					bool trigger = a.isTrigger || b.isTrigger, fresh = !touching.Contains(pair);
-					if (trigger) Send(a, b, fresh ? "OnTriggerEnter" : "OnTriggerStay", null);
+					if (trigger) Send(a, b, fresh ? "OnTriggerEnter" : "OnTriggerStay");
 					else
 					{
-						if (fresh) Send(a, b, "OnCollisionEnter", a.attachedRigidbody.velocity);
+						if (fresh) Send(a, b, "OnCollisionEnter");
 						PushOut(a, b);
 					}
 				}
 			foreach (Tuple<Collider, Collider> pair in touching.Where(p => !now.Contains(p)).ToList())
-				if (pair.Item1.isTrigger || pair.Item2.isTrigger) Send(pair.Item1, pair.Item2, "OnTriggerExit", null);
+				if (pair.Item1.isTrigger || pair.Item2.isTrigger) Send(pair.Item1, pair.Item2, "OnTriggerExit");
 			touching = now;
 		}
 
-		static void Send(Collider a, Collider b, string message, Vector3? speed)
+		static void Send(Collider a, Collider b, string message)
 		{
 			foreach (var side in new[] { Tuple.Create(a, b), Tuple.Create(b, a) })
 			{
-				object arg = speed == null ? (object)side.Item2 : new Collision { collider = side.Item2, relativeVelocity = speed.Value };
+				object arg = message == "OnCollisionEnter" ? new Collision { collider = side.Item2 } : (object)side.Item2;
 				HashSet<GameObject> to = new HashSet<GameObject> { side.Item1.gameObject };
 				if (side.Item1.attachedRigidbody != null) to.Add(side.Item1.attachedRigidbody.gameObject);
 				foreach (GameObject g in to) foreach (Behaviour c in g.GetComponents<Behaviour>()) Engine.Call(c, message, arg);
