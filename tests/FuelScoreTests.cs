@@ -22,6 +22,12 @@ public class FuelScoreTests : SceneTest
 		}
 	}
 
+	// Puts the car at rest inside the fuel station's trigger.
+	void ParkAtStation()
+	{
+		araba.transform.position = GameObject.Find("YakitIstasyonu").transform.position - new Vector3(0, 0.55f, 0);
+	}
+
 	GameObject Zone(string tag)
 	{
 		GameObject zone = new GameObject(tag) { tag = tag };
@@ -63,7 +69,7 @@ public class FuelScoreTests : SceneTest
 	{
 		PlayerPrefs.SetFloat("Yakit", 50);
 		PlayerPrefs.SetInt("Puan", 100);
-		araba.transform.position = GameObject.Find("YakitIstasyonu").transform.position - new Vector3(0, 0.55f, 0);
+		ParkAtStation();
 		Engine.Run(2);
 		float yakit = Yakit.Yakıt, puan = PlayerPrefs.GetInt("Puan");
 		Engine.Run(2);
@@ -77,7 +83,7 @@ public class FuelScoreTests : SceneTest
 	{
 		PlayerPrefs.SetFloat("Yakit", 50);
 		PlayerPrefs.SetInt("Puan", 5);
-		araba.transform.position = GameObject.Find("YakitIstasyonu").transform.position - new Vector3(0, 0.55f, 0);
+		ParkAtStation();
 		Engine.Run(3);
 		Assert.True(Yakit.Yakıt < 50);
 		Assert.False(Yakit.YakıtPompaSesi.isPlaying);
