@@ -25,7 +25,8 @@ public class ButtonKontrol : MonoBehaviour, IPointerDownHandler, IDragHandler, I
 		if (ButonAdı == "GazPedalı")
 		{
 			ArabaNesnesi.GetComponent<CarController>().Gaz = true;
-			
+			ArabaNesnesi.GetComponent<CarController>().ThrottleDegeri = 1f;
+			ArabaNesnesi.GetComponent<CarController>().ThrottleInputDegeri = 1f;
 		}
 		if (ButonAdı == "FrenPedalı")
 		{
@@ -49,11 +50,17 @@ public class ButtonKontrol : MonoBehaviour, IPointerDownHandler, IDragHandler, I
 	}
 
 	/// <summary>
-	/// Releasing brake sets ThrottleInputDegeri to 1, and steering returns to 0. Gaz is left as it
-	/// is.
+	/// Releasing gas or brake sets ThrottleDegeri to 0 and ThrottleInputDegeri to 1, as the Up key's
+	/// release does, and steering returns to 0.
 	/// </summary>
 	public void OnPointerUp(PointerEventData data)
 	{
+		if (ButonAdı == "GazPedalı")
+		{
+			ArabaNesnesi.GetComponent<CarController>().Gaz = false;
+			ArabaNesnesi.GetComponent<CarController>().ThrottleDegeri = 0f;
+			ArabaNesnesi.GetComponent<CarController>().ThrottleInputDegeri = 1f;
+		}
 		if (ButonAdı == "FrenPedalı")
 		{
 			ArabaNesnesi.GetComponent<CarController>().Fren = false;
@@ -81,7 +88,8 @@ public class ButtonKontrol : MonoBehaviour, IPointerDownHandler, IDragHandler, I
 		if (ButonAdı == "GazPedalı")
 		{
 			ArabaNesnesi.GetComponent<CarController>().Gaz = true;
-			
+			ArabaNesnesi.GetComponent<CarController>().ThrottleDegeri = 1f;
+			ArabaNesnesi.GetComponent<CarController>().ThrottleInputDegeri = 1f;
 		}
 		if (ButonAdı == "FrenPedalı")
 		{

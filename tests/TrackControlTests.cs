@@ -65,9 +65,10 @@ public class TrackControlTests : SceneTest
 	}
 
 	[Fact]
-	public void OnScreenButtonsSetTheCarControls()
+	public void OnScreenButtonsDriveAndSetTheCarControls()
 	{
-		CarController c = Car();
+		CarController c = Sahne.Pist().GetComponent<CarController>();
+		Rigidbody body = c.GetComponent<Rigidbody>();
 		ButtonKontrol[] b = new[] { "GazPedalı", "FrenPedalı", "SagYon", "SolYon", "ElFreni" }.Select(n =>
 		{
 			ButtonKontrol k = Add<ButtonKontrol>(n);
@@ -76,11 +77,18 @@ public class TrackControlTests : SceneTest
 		}).ToArray();
 		Engine.Frame();
 		Down(b[0]);
-		Assert.True(c.Gaz);
+		Engine.Run(3);
+		Assert.True(body.velocity.magnitude > 5);
+		Up(b[0]);
+		Assert.True(!c.Gaz && c.ThrottleDegeri == 0 && c.ThrottleInputDegeri == 1);
 		Down(b[1]);
 		Assert.True(c.Fren && c.ThrottleDegeri == 1 && c.ThrottleInputDegeri == -1);
 		Up(b[1]);
 		Assert.True(!c.Fren && c.ThrottleDegeri == 0 && c.ThrottleInputDegeri == 1);
+		float speed = body.velocity.magnitude;
+		Drag(b[0]);
+		Engine.Run(2);
+		Assert.True(body.velocity.magnitude > speed + 3);
 		Down(b[2]);
 		Assert.Equal(1, c.steerInput);
 		Drag(b[3]);
