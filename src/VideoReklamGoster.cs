@@ -29,6 +29,11 @@ public class VideoReklamGoster : MonoBehaviour, IPointerDownHandler
         }
     }
 
+    private void OnDestroy()
+    {
+        RewardBasedVideoAd.Instance.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+    }
+
     public void OnPointerDown(PointerEventData data)
     {
         // A new ad is requested on every press, whether or not one was shown.

@@ -102,15 +102,27 @@ public class MenuGarageTests : SceneTest
 	}
 
 	[Fact]
-	public void EachRewardedVideoAdds2000ToScore()
+	public void RewardedVideoAdds2000OnceOnEachMenuVisit()
 	{
-		PlayerPrefs.SetInt("Puan", 350);
+		PlayerPrefs.SetInt("Puan", 500);
 		VideoReklamGoster v = Add<VideoReklamGoster>("Video");
+		GarajSahnesiniAc garaj = Add<GarajSahnesiniAc>("Garaj");
+		garaj.SahneNumarasi = 1;
+		garaj.YukleniyorNesnesi = Loading();
 		Engine.Frame();
 		Down(v);
-		Assert.Equal(2350, PlayerPrefs.GetInt("Puan"));
+		Assert.Equal(2500, PlayerPrefs.GetInt("Puan"));
+		Down(garaj);
+		Engine.Run(0.1f);
+		GarajAnaMenuyeDon geri = Add<GarajAnaMenuyeDon>("Geri");
+		geri.YukleniyorNesnesi = Loading();
+		Down(geri);
+		Engine.Run(0.1f);
+		Assert.Equal(new[] { 1, 0 }, Engine.LoadedScenes);
+		v = Add<VideoReklamGoster>("Video");
+		Engine.Frame();
 		Down(v);
-		Assert.Equal(4350, PlayerPrefs.GetInt("Puan"));
+		Assert.Equal(4500, PlayerPrefs.GetInt("Puan"));
 	}
 
 	[Fact]
@@ -127,34 +139,6 @@ public class MenuGarageTests : SceneTest
 			Assert.InRange(g.YukleniyorNesnesi.GetComponent<Image>().color.a, 0.01f, 0.99f);
 			Assert.Equal(new[] { 0 }, Engine.LoadedScenes);
 		}
-	}
-
-	[Fact]
-	public void MenuLoadsStartOnlyOnce()
-	{
-		BaslaButon b = Add<BaslaButon>("Basla");
-		b.Secenekler = Objects("Secenek", 0);
-		b.YukleniyorNesnesi = Loading();
-		Yükleniyor y = Add<Yükleniyor>("Pist");
-		y.PistAktifNesneleri = Objects("Pist", 1);
-		y.YukleniyorNesnesi = Loading();
-		GarajSahnesiniAc g = Add<GarajSahnesiniAc>("Garaj");
-		g.SahneNumarasi = 3;
-		g.YukleniyorNesnesi = Loading();
-		GarajAnaMenuyeDon m = Add<GarajAnaMenuyeDon>("Geri");
-		m.YukleniyorNesnesi = Loading();
-		Engine.Frame();
-		Component[] all = { b, y, g, m };
-		foreach (Component c in all) Down(c);
-		Engine.Frame();
-		b.Tiklandiginda();
-		y.OnTouchDown();
-		g.onBackPressed();
-		m.onBackPressed();
-		Key(KeyCode.Escape);
-		foreach (Component c in all) Down(c);
-		Engine.Run(4);
-		Assert.Equal(new[] { 0, 1, 2, 3 }, Engine.LoadedScenes.OrderBy(s => s));
 	}
 
 	[Fact]

@@ -53,7 +53,7 @@ namespace UnityEngine
 		/// <summary>The event system: hands the call to every handler of type T on the object.</summary>
 		public static void Send<T>(GameObject target, Action<T> call)
 		{
-			if (target.activeInHierarchy) foreach (T handler in target.GetComponents<T>()) call(handler);
+			if (target.activeInHierarchy && Objects.Contains(target)) foreach (T handler in target.GetComponents<T>()) call(handler);
 		}
 
 		/// <summary>Runs frames until the game clock has gone on by that many seconds.</summary>
@@ -73,6 +73,7 @@ namespace UnityEngine
 			}
 			frame++;
 			foreach (AsyncOperation op in loading) { op.isDone = true; LoadedScenes.Add(op.scene); }
+			if (loading.Count > 0) Unload();
 			loading.Clear();
 			foreach (Behaviour b in Live().Where(b => !b.started).ToList())
 			{
@@ -98,6 +99,14 @@ namespace UnityEngine
 			down.Clear(); up.Clear(); mouseUp.Clear();
 		}
 
+		/// <summary>A loaded scene replaces the one left: its objects are destroyed and get OnDestroy.</summary>
+		static void Unload()
+		{
+			List<GameObject> left = Objects.ToList();
+			Objects.Clear(); coroutines.Clear(); Physics.touching.Clear();
+			foreach (Behaviour b in left.SelectMany(g => g.components).OfType<Behaviour>().Where(b => b.awoken)) Call(b, "OnDestroy");
+		}
+
 		static List<Behaviour> Live()
 		{
 			return Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Behaviour>().Where(b => b.enabled && b.awoken).ToList();
@@ -116,7 +125,7 @@ namespace UnityEngine
 			var key = Tuple.Create(c.GetType(), message);
 			MethodInfo m;
 			if (!methods.TryGetValue(key, out m)) methods[key] = m = c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (m == null || !(c is Behaviour) || !((Behaviour)c).enabled) return;
+			if (m == null || !(c is Behaviour) || !((Behaviour)c).enabled && message != "OnDestroy") return;
 			if (m.GetParameters().Length != args.Length) return;
 			try { m.Invoke(c, args); }
 			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
@@ -202,7 +211,8 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		/// <summary>Nothing is loaded: the scene asked for is recorded in Engine.LoadedScenes on a later frame.</summary>
+		/// <summary>Nothing is loaded: the scene asked for is recorded in Engine.LoadedScenes on a later frame, where the
+		/// objects of the scene left are destroyed.</summary>
 		public static AsyncOperation LoadLevelAsync(int index)
 		{
 			AsyncOperation op = new AsyncOperation { scene = index };
