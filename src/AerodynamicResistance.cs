@@ -7,7 +7,7 @@ public class AerodynamicResistance : MonoBehaviour {
 
 	public Vector3 coefficients = new Vector3(3f, 4f, 0.5f);
 
-	void Update () {
+	void FixedUpdate () {
 		Vector3 relativeVelocity = transform.InverseTransformDirection(GetComponent<Rigidbody>().velocity);
 		Vector3 absV = new Vector3(Mathf.Abs(relativeVelocity.x), Mathf.Abs(relativeVelocity.y), Mathf.Abs(relativeVelocity.z));
 

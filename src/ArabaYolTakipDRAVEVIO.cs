@@ -81,12 +81,13 @@ public class ArabaYolTakipDRAVEVIO : MonoBehaviour
 			corr = 0;
 
 		float DirSteer = 0;
-		// Yaw differences from 0 to 1 degree leave the steering target at 0.
-		if ((YonBul.transform.eulerAngles.y - transform.eulerAngles.y < 0))
+		// Yaw differences from 0 to 1 degree leave the steering target at 0. The difference is
+		// taken the short way round, across 0/360 too.
+		if ((Mathf.DeltaAngle(transform.eulerAngles.y, YonBul.transform.eulerAngles.y) < 0))
 		{
 			DirSteer = -1;
 		}
-		if ((YonBul.transform.eulerAngles.y - transform.eulerAngles.y > 1.0f))
+		if ((Mathf.DeltaAngle(transform.eulerAngles.y, YonBul.transform.eulerAngles.y) > 1.0f))
 		{
 			DirSteer = 1;
 		}
@@ -120,7 +121,6 @@ public class ArabaYolTakipDRAVEVIO : MonoBehaviour
 		else
 		{
 			DirAccelerate = true;
-			System.Threading.Thread.Sleep(100);
 			DirAccelerate = false;
 		}
 

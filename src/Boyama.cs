@@ -27,6 +27,8 @@ public class Boyama : MonoBehaviour
 			else
 			{
 				sayac = 0;
+				GetComponent<YakıtPuanKontrol>().Puan -= 50;
+				PlayerPrefs.SetInt("Puan", (int)GetComponent<YakıtPuanKontrol>().Puan);
 				for (int i = 0; i < BoyanacakParcalar.Length; i++)
 				{
 					BoyanacakParcalar[i].gameObject.GetComponent<Renderer>().materials[1].color = Renk[sayac];

@@ -21,12 +21,14 @@ public class CIKIS_TAM : MonoBehaviour, IEventSystemHandler
 	}
 	public void onBackPressed()
 	{
-		// Shows the ad only if it is ready, then quits either way.
+		// Shows the ad only if it is ready and quits once it is closed; without one it quits at once.
 		if (interstitial.IsLoaded())
 		{
+			interstitial.OnAdClosed += (sender, args) => Application.Quit();
 			interstitial.Show();
 		}
-		Application.Quit();
+		else
+			Application.Quit();
 	}
 	private void RequestInterstitial()
 	{

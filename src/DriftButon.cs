@@ -31,15 +31,14 @@ public class DriftButon : MonoBehaviour, IPointerDownHandler
         colors.normalColor = new Color32(100, 100, 100, 150);
         colors.highlightedColor = new Color32(100, 100, 100, 150);
         button.colors = colors;
-        // Snapshot of all objects taken once; wheels created after Start are never reached by a
-        // press.
-        ButunNesneler = FindObjectsOfType<GameObject>();
+        // Snapshot of the car's objects taken once; wheels created after Start are never reached by
+        // a press.
+        ButunNesneler = System.Array.ConvertAll(ArabaNesnesi.GetComponentsInChildren<Transform>(), t => t.gameObject);
     }
 
     public void OnPointerDown(PointerEventData data)
     {
-        // Every object named FRTeker, FLTeker, RRTeker or RLTeker in the scene gets the grip, not
-        // only this car's wheels.
+        // Every object of this car named FRTeker, FLTeker, RRTeker or RLTeker gets the grip.
         if (ArabaNesnesi.GetComponent<CarController>().tractionControl == false)
         {
             // Traction control on means drift off, so the "Kapali" grip values apply.

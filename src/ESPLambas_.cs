@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class ESPLambası : MonoBehaviour{
 
     GameObject ArabaNesnesi;
-    public Color Renk = new Color(176, 187, 255, 255);
+    public Color Renk = new Color32(176, 187, 255, 255);
 
     // Update is called once per frame
     void Update()

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class ESP_Buton : MonoBehaviour, IPointerDownHandler
 {
-    public Color Renk = new Color(176, 187, 255, 255);
+    public Color Renk = new Color32(176, 187, 255, 255);
     public GameObject ESPButon;
     public GameObject ESPOFFButon;
     Button b; Button c;
@@ -32,7 +32,7 @@ public class ESP_Buton : MonoBehaviour, IPointerDownHandler
         if (a == "ESPOff")
         {
             ColorBlock colorss = b.colors;
-            colorss.normalColor = new Color(176, 187, 255, 150);
+            colorss.normalColor = new Color32(176, 187, 255, 150);
             b.colors = colorss;
         }
 
@@ -58,7 +58,7 @@ public class ESP_Buton : MonoBehaviour, IPointerDownHandler
         {
             ArabaNesnesi.GetComponent<CarController>().tractionControl=false;
             ColorBlock colors = b.colors;
-            colors.normalColor = new Color(176, 187, 255, 255);
+            colors.normalColor = new Color32(176, 187, 255, 255);
             b.colors = colors;
             // The colour block is read from b, not c, so c takes b's other state colours with only
             // normalColor changed.
@@ -70,7 +70,7 @@ public class ESP_Buton : MonoBehaviour, IPointerDownHandler
         {
             ArabaNesnesi.GetComponent<CarController>().tractionControl = false;
             ColorBlock colors = b.colors;
-            colors.normalColor = new Color(176, 187, 255, 255);
+            colors.normalColor = new Color32(176, 187, 255, 255);
             b.colors = colors;
             ColorBlock colorss = b.colors;
             colorss.normalColor = Color.black;
@@ -84,7 +84,7 @@ public class ESP_Buton : MonoBehaviour, IPointerDownHandler
             colors.normalColor = Color.black;
             b.colors = colors;
             ColorBlock colorss = b.colors;
-            colorss.normalColor = new Color(176, 187, 255, 255);
+            colorss.normalColor = new Color32(176, 187, 255, 255);
             c.colors = colorss;
 
         }

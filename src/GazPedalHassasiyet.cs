@@ -88,7 +88,7 @@ public class GazPedalHassasiyet : MonoBehaviour, IPointerDownHandler, IDragHandl
 
             Fark = BaslangicNoktasiNesnesi.transform.position.y - SonNoktaNesnesi.transform.position.y;
             YuzdeBir = Fark / 100.0f;
-            Mesafe = BaslangicNoktasiNesnesi.transform.position.y - pos.y - BaslangicNoktasiNesnesi.transform.position.y;
+            Mesafe = BaslangicNoktasiNesnesi.transform.position.y - Resim.rectTransform.TransformPoint(pos).y;
             // Distance is divided by one percent of the marker gap and then by 1.5; with a 300
             // unit gap, a 45 unit distance gives 10 percent.
             YuzdeKacUzaklik = Mesafe / YuzdeBir / 1.5f;

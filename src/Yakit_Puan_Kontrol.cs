@@ -18,6 +18,7 @@ public class YakıtPuanKontrol : MonoBehaviour
     public GameObject PuanTekerlek2;
     public Text PuanMetni;
     public float Puan;
+    private float PuanKesri;
     private int YakıtMod;
     public AudioSource YakıtUyarıSesi, YakıtPompaSesi;
     private GameObject DriftSembol, HızSembol;
@@ -132,9 +133,11 @@ public class YakıtPuanKontrol : MonoBehaviour
         //Puan Hesapla
         if (Mathf.Abs(PuanTekerlek1.GetComponent<Wheel>().KaymaMiktari) > 13 || Mathf.Abs(PuanTekerlek2.GetComponent<Wheel>().KaymaMiktari) > 13)
         {
-            // At 60 fps this gives 1 point per frame; at 30 fps, Round(0.033*60) gives 2, so the
-            // rate per second stays about 60.
-            Puan += Mathf.RoundToInt(Time.deltaTime * 60);
+            // 60 points a second at any frame rate: what a frame earns short of a whole point is
+            // kept in PuanKesri for the next frames.
+            PuanKesri += Time.deltaTime * 60;
+            Puan += (int)PuanKesri;
+            PuanKesri -= (int)PuanKesri;
             PuanMetni.text = Puan.ToString();
             DriftSembol.GetComponent<Image>().enabled = true;
             PlayerPrefs.SetInt("Puan",(int)Puan);
@@ -147,7 +150,9 @@ public class YakıtPuanKontrol : MonoBehaviour
         //Mesafe Puanı
         if (Mathf.Round(ArabaNesnesi.GetComponent<Rigidbody>().velocity.magnitude * HizCarpani) > 200)
         {
-            Puan += Mathf.RoundToInt(Time.deltaTime * 60);
+            PuanKesri += Time.deltaTime * 60;
+            Puan += (int)PuanKesri;
+            PuanKesri -= (int)PuanKesri;
             PuanMetni.text = Puan.ToString();
             HızSembol.GetComponent<Image>().enabled = true;
             PlayerPrefs.SetInt("Puan", (int)Puan);
@@ -238,9 +243,11 @@ public class YakıtPuanKontrol : MonoBehaviour
                     }
                     else
                     {
-                        // After the last colour the index wraps to 0, and this step costs no
-                        // points.
+                        // After the last colour the index wraps to 0, for the same 200 points.
                         sayac = 0;
+                        Puan -= 200;
+                        PuanMetni.text = Puan.ToString();
+                        PlayerPrefs.SetInt("Puan", (int)Puan);
                         foreach (var GameO in Object.FindObjectsOfType(typeof(GameObject)) as GameObject[])
                         {
                             if (GameO.name.Length >= "Kaporta".Length && GameO.name.Substring(0, "Kaporta".Length) == "Kaporta")

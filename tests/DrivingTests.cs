@@ -149,6 +149,14 @@ public class DrivingTests : SceneTest
 		Assert.True(GameObject.Find("YuksekHizIcon").GetComponent<Image>().enabled);
 		int puan = PlayerPrefs.GetInt("Puan");
 		Assert.True(puan > 0);
+		// Frames of 1/120 s score the same 60 a second.
+		for (int i = 0; i < 60; i++)
+		{
+			Time.timeScale = 0.5f;
+			Engine.Frame();
+		}
+		Assert.InRange(PlayerPrefs.GetInt("Puan") - puan, 29, 31);
+		puan = PlayerPrefs.GetInt("Puan");
 		Engine.Release(KeyCode.UpArrow);
 		Key(KeyCode.P);
 		Assert.InRange(PlayerPrefs.GetInt("Puan") - puan, 10000, 10003);
@@ -167,7 +175,12 @@ public class DrivingTests : SceneTest
 		Engine.Run(1);
 		Assert.True(Mathf.Abs(car.wheels[2].KaymaMiktari) > 13);
 		Assert.True(GameObject.Find("DriftIcon").GetComponent<Image>().enabled);
-		Assert.True(PlayerPrefs.GetInt("Puan") > 0);
+		int puan = PlayerPrefs.GetInt("Puan");
+		Assert.True(puan > 0);
+		// In the drift's slow motion, at 0.5, frames are 1/120 s and still score 60 a second.
+		Time.timeScale = 0.5f;
+		Engine.Run(0.25f);
+		Assert.InRange(PlayerPrefs.GetInt("Puan") - puan, 14, 16);
 	}
 
 	[Fact]
@@ -221,6 +234,8 @@ public class DrivingTests : SceneTest
 		ArabaYolTakipDRAVEVIO ai = Sahne.Araba("AI", new Vector3(20, 0.45f, 0), out wheels).AddComponent<ArabaYolTakipDRAVEVIO>();
 		ai.wheels = wheels;
 		ai.YonBul = new GameObject("YonBul");
+		ai.YonBul.transform.parent = ai.transform;
+		ai.YonBul.transform.localPosition = Vector3.zero;
 		ai.DonusNoktalari = new GameObject("Noktalar").transform;
 		foreach (Vector3 p in points)
 		{
@@ -256,6 +271,19 @@ public class DrivingTests : SceneTest
 	}
 
 	[Fact]
+	public void AI_car_steers_the_short_way_across_north_and_drives_on_over_its_point()
+	{
+		ArabaYolTakipDRAVEVIO ai = AiCar(new Vector3(10, 0, 50));
+		ai.transform.rotation = Quaternion.Euler(0, 20, 0);
+		Engine.Frame();
+		Assert.True(ai.wheels[0].steering < 0);
+		ai.waypoint[0].position = ai.transform.position;
+		System.Diagnostics.Stopwatch saat = System.Diagnostics.Stopwatch.StartNew();
+		Engine.Run(1);
+		Assert.True(saat.ElapsedMilliseconds < 2000);
+	}
+
+	[Fact]
 	public void Drag_slows_each_local_axis_by_its_own_coefficient()
 	{
 		Rigidbody body = Add<Rigidbody>("Kutu");
@@ -267,5 +295,12 @@ public class DrivingTests : SceneTest
 		Engine.Run(1);
 		Assert.True(body.velocity.x < 10 && body.velocity.z > 0);
 		Assert.True(body.velocity.x > 2 * body.velocity.z);
+		// In slow motion the frames are shorter, and the drag a second of game time stays the same.
+		Vector3 hiz = body.velocity;
+		body.velocity = new Vector3(10, 0, 10);
+		araba.GetComponent<YakıtPuanKontrol>().enabled = false;
+		Time.timeScale = 0.5f;
+		Engine.Run(1);
+		Assert.Equal(hiz.x, body.velocity.x, 3);
 	}
 }

@@ -111,7 +111,7 @@ public class FuelScoreTests : SceneTest
 	}
 
 	[Fact]
-	public void Saved_colour_is_applied_at_load_and_the_last_colour_wraps_to_the_first_for_free()
+	public void Saved_colour_is_applied_at_load_and_the_last_colour_wraps_to_the_first()
 	{
 		PlayerPrefs.SetInt("Renk", 2);
 		PlayerPrefs.SetInt("Puan", 1000);
@@ -121,7 +121,7 @@ public class FuelScoreTests : SceneTest
 		Assert.Equal((Color)Yakit.Renk[2], kaporta.color);
 		Enter(boya, 5);
 		Assert.Equal((Color)Yakit.Renk[0], kaporta.color);
-		Assert.Equal(1000, PlayerPrefs.GetInt("Puan"));
+		Assert.Equal(800, PlayerPrefs.GetInt("Puan"));
 	}
 
 	[Fact]

@@ -139,8 +139,8 @@ public class TrackControlTests : SceneTest
 	{
 		CarController c = Car(6000);
 		GazPedalHassasiyet p = Pedal();
-		// 225 below the image's centre, on a 300 marker gap: 225 / 3 / 1.5 = 50 %.
-		Down(p, 600, 75);
+		// 225 below the start marker, on a 300 marker gap: 225 / 3 / 1.5 = 50 %.
+		Down(p, 600, 175);
 		Engine.Frame();
 		Assert.True(c.Gaz);
 		Assert.Equal(0.5f, c.ThrottleDegeri, 4);
@@ -395,7 +395,7 @@ public class TrackControlTests : SceneTest
 	}
 
 	[Fact]
-	public void EscapeQuitsAndBackShowsLoadedAdThenQuits()
+	public void EscapeQuitsAndBackQuitsWhenTheLoadedAdIsClosed()
 	{
 		CIKIS_TAM c = Add<CIKIS_TAM>("Cikis");
 		Engine.Frame();
@@ -404,8 +404,13 @@ public class TrackControlTests : SceneTest
 		Assert.True(Engine.QuitCalled && ad.IsLoaded());
 		Engine.QuitCalled = false;
 		c.onBackPressed();
-		Assert.True(Engine.QuitCalled);
 		Assert.False(ad.IsLoaded());
+		Assert.False(Engine.QuitCalled);
+		ad.Close();
+		Assert.True(Engine.QuitCalled);
+		Engine.QuitCalled = false;
+		c.onBackPressed();
+		Assert.True(Engine.QuitCalled);
 	}
 
 	[Fact]

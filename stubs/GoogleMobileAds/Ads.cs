@@ -1,5 +1,6 @@
 // Stand-in for Google's mobile ads SDK: no network and nothing shown. LoadAd makes an ad loaded,
-// Show shows it once, and a rewarded video that is shown plays to its end and pays its reward.
+// Show shows it once, an interstitial stays shown until the host closes it, and a rewarded video
+// that is shown plays to its end and pays its reward.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -38,11 +39,19 @@ namespace GoogleMobileAds.Api
 
 	public class InterstitialAd
 	{
-		bool loaded;
+		bool loaded, shown;
+		public event EventHandler<EventArgs> OnAdClosed;
 		public InterstitialAd(string adUnitId) { }
 		public void LoadAd(AdRequest request) { loaded = true; }
 		public bool IsLoaded() { return loaded; }
-		public void Show() { loaded = false; }
+		public void Show() { shown = loaded; loaded = false; }
+
+		/// <summary>Not the SDK's: the player closes the ad that is shown.</summary>
+		public void Close()
+		{
+			if (shown && OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
+			shown = false;
+		}
 	}
 
 	public class RewardBasedVideoAd
