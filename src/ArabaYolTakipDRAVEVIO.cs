@@ -120,7 +120,6 @@ public class ArabaYolTakipDRAVEVIO : MonoBehaviour
 		}
 		else
 		{
-			DirAccelerate = true;
 			DirAccelerate = false;
 		}
 
