@@ -24,7 +24,8 @@ public class ArabaYenile : MonoBehaviour
 		YolNoktaları = gameObject.GetComponentInChildren<Transform>();
 		// Only waypoints closer than 1000 units can be picked.
 		EnYakınMesafe = 1000;
-		EnYakınYolNoktası = new GameObject().transform;
+		Transform Yedek = new GameObject().transform;
+		EnYakınYolNoktası = Yedek;
 		foreach (Transform child in YolNoktaları)
 		{
 			float distToYolNoktası = Vector3.Distance(SimdikiPozisyon, child.transform.position);
@@ -39,6 +40,7 @@ public class ArabaYenile : MonoBehaviour
 		// Placed 1.5 units above the point and stopped so it drops onto the road.
 		ArabaNesnesi.transform.position = new Vector3(EnYakınYolNoktası.transform.position.x, EnYakınYolNoktası.transform.position.y +1.5f, EnYakınYolNoktası.transform.position.z);
 		ArabaNesnesi.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+		Destroy(Yedek.gameObject);
 		
 	}
 	void OnDrawGizmos()

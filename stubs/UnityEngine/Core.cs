@@ -32,6 +32,9 @@ namespace UnityEngine
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
+
+		/// <summary>Takes a game object out of the scene at once; Unity waits for the frame's end.</summary>
+		public static void Destroy(Object obj) { Engine.Objects.Remove(obj as GameObject); }
 	}
 
 	public class GameObject : Object
