@@ -30,12 +30,12 @@ public class ArabaKontrol_DRAVEVIO : MonoBehaviour {
         TekerCollider_OSag.steerAngle = diren;
         TekerCollider_OSol.steerAngle = diren;
 
-        // rpm × 2π/60 gives rad/s, and × 57.29578 turns it into degrees; this comes to rpm × 6 ×
+        // rpm × 2π/60 gives rad/s, and × Rad2Deg turns it into degrees; this comes to rpm × 6 ×
         // dt, e.g. 100 rpm at 1/60 s turns 10°.
-        TekerNesne_OSol.Rotate(Vector3.right * TekerCollider_OSol.rpm * 2 * 3.1415927f / 60 * Time.deltaTime * 57.29578f);
-        TekerNesne_OSag.Rotate(Vector3.right * TekerCollider_OSag.rpm * 2 * 3.1415927f / 60 * Time.deltaTime * 57.29578f);
-        TekerNesne_ASag.Rotate(Vector3.right * TekerCollider_ASag.rpm * 2 * 3.1415927f / 60 * Time.deltaTime * 57.29578f);
-        TekerNesne_ASol.Rotate(Vector3.right * TekerCollider_ASol.rpm * 2 * 3.1415927f / 60 * Time.deltaTime * 57.29578f);
+        TekerNesne_OSol.Rotate(Vector3.right * TekerCollider_OSol.rpm * 2 * Mathf.PI / 60 * Time.deltaTime * Mathf.Rad2Deg);
+        TekerNesne_OSag.Rotate(Vector3.right * TekerCollider_OSag.rpm * 2 * Mathf.PI / 60 * Time.deltaTime * Mathf.Rad2Deg);
+        TekerNesne_ASag.Rotate(Vector3.right * TekerCollider_ASag.rpm * 2 * Mathf.PI / 60 * Time.deltaTime * Mathf.Rad2Deg);
+        TekerNesne_ASol.Rotate(Vector3.right * TekerCollider_ASol.rpm * 2 * Mathf.PI / 60 * Time.deltaTime * Mathf.Rad2Deg);
 
 
         // Space brakes only the rear wheels; the torque is cleared when released, or it would stay
