@@ -50,8 +50,8 @@ public class ArabaSesKontrol : MonoBehaviour
 		KaymaSesiKaynak = CreateAudioSource(KaymaSesi);
 		NormalMuzikKaynak = CreateAudioSource(NormalMuzik);
 		CanliMuzikKaynak = CreateAudioSource(CanliMuzik);
-		car = GetComponent(typeof(CarController)) as CarController;
-		drivetrain = GetComponent(typeof(Drivetrain)) as Drivetrain;
+		car = GetComponent<CarController>();
+		drivetrain = GetComponent<Drivetrain>();
 		VitesDegisimSesi = CreateAudioSource(VitesSesi);
 		VitesDegisimSesi2 = CreateAudioSource(VitesSesi2);
 		VitesDegisimSesi.volume = .3f;

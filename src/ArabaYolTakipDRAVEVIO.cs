@@ -48,7 +48,7 @@ public class ArabaYolTakipDRAVEVIO : MonoBehaviour
 		// Scaled once here, so this component must start only once per body.
 		GetComponent<Rigidbody>().inertiaTensor *= inertiaFactor;
 
-		drivetrain = GetComponent(typeof(Drivetrain)) as Drivetrain;
+		drivetrain = GetComponent<Drivetrain>();
 	}
 	public float slipVelo
 	{

@@ -65,7 +65,7 @@ public class CarController : MonoBehaviour {
 		// Uses localPosition, so centerOfMass must be a direct child of the car.
 		if (centerOfMass != null) GetComponent<Rigidbody>().centerOfMass = centerOfMass.localPosition;
 		GetComponent<Rigidbody>().inertiaTensor *= inertiaFactor;
-		drivetrain = GetComponent(typeof(Drivetrain)) as Drivetrain;
+		drivetrain = GetComponent<Drivetrain>();
 
         // Landscape is locked so tilt steering reads a consistent acceleration.x axis.
         Screen.orientation = ScreenOrientation.LandscapeLeft;
