@@ -76,9 +76,9 @@ public class ArabaSesKontrol : MonoBehaviour
 		AgirCekimBitisSesi.Stop();
 		// Baseline for the upshift check in Update, so the starting gear plays no shift sound.
 		SonVites = drivetrain.gear;
-		for (int DonguSuresi = 0; DonguSuresi < EgzosPatlatmaAteş.Length; DonguSuresi++)
+		for (int i = 0; i < EgzosPatlatmaAteş.Length; i++)
 		{
-			EgzosPatlatmaAteş[DonguSuresi].Stop();
+			EgzosPatlatmaAteş[i].Stop();
 		}
 		NormalMuzikKaynak.Play();
 		CanliMuzikKaynak.Play();
@@ -100,27 +100,26 @@ public class ArabaSesKontrol : MonoBehaviour
 			AgirCekimBitisSesi.Stop();
 		}
 		SonZamanOlcusu = Time.timeScale;
-		for (int DonguSuresi = 0; DonguSuresi < MotorSesi.Length; DonguSuresi++)
+		for (int i = 0; i < MotorSesi.Length; i++)
 		{
 			// Worked example: rpm at half of maxRPM with the 1.2 factor gives pitch 0.5 + 0.6 =
 			// 1.1 at timeScale 1.
-			MotorSesi[DonguSuresi].pitch = (.5f + MotorSesiFrekansCarpani * (drivetrain.rpm / drivetrain.maxRPM)) * Time.timeScale;
-			MotorSesi[DonguSuresi].volume = .5f + MotorSesiSeviyeCarpani * drivetrain.throttle * Time.timeScale;
+			MotorSesi[i].pitch = (.5f + MotorSesiFrekansCarpani * (drivetrain.rpm / drivetrain.maxRPM)) * Time.timeScale;
+			MotorSesi[i].volume = .5f + MotorSesiSeviyeCarpani * drivetrain.throttle * Time.timeScale;
 		}
 		// Stays silent until |slipVelo| passes about 8.6 (6 / 0.7) and reaches full volume near
 		// 14.3.
 		KaymaSesiKaynak.volume = Mathf.Clamp01(Mathf.Abs(car.slipVelo) * .7f - 6) * Time.timeScale;
 		KaymaSesiKaynak.pitch = (Mathf.Clamp01(Mathf.Abs(car.slipVelo) * Mathf.Abs(car.slipVelo)) + .5f) * Time.timeScale;
-		float rpm = Mathf.Round(drivetrain.rpm);
 		// Only upshifts into gear 3 or higher fire the sounds and flames. SonVites is refreshed
 		// every frame, so each shift fires once.
 		if (drivetrain.gear > 2 && drivetrain.gear > SonVites)
 		{
 			VitesDegisimSesi.Play();
 			VitesDegisimSesi2.Play();
-			for (int DonguSuresi = 0; DonguSuresi < EgzosPatlatmaAteş.Length; DonguSuresi++)
+			for (int i = 0; i < EgzosPatlatmaAteş.Length; i++)
 			{
-				EgzosPatlatmaAteş[DonguSuresi].Play();
+				EgzosPatlatmaAteş[i].Play();
 			}
 		}
 		SonVites = drivetrain.gear;
