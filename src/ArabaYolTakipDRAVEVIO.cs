@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using System.Threading;
 public class ArabaYolTakipDRAVEVIO : MonoBehaviour
 {
 	public GameObject YonBul;
