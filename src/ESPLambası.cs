@@ -15,8 +15,7 @@ public class ESPLambası : MonoBehaviour{
         {
         // The car is looked up by the name saved under "Araba" each frame, so it follows a car
         // swap without any rewiring.
-        string Araba = PlayerPrefs.GetString("Araba");
-        ArabaNesnesi = GameObject.Find(Araba);
+        ArabaNesnesi = GameObject.Find(PlayerPrefs.GetString("Araba"));
         if (ArabaNesnesi.GetComponent<CarController>().ESP)
         {
            Button b = GetComponent<Button>();

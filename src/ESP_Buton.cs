@@ -11,7 +11,7 @@ public class ESP_Buton : MonoBehaviour, IPointerDownHandler
     public Color Renk = new Color32(176, 187, 255, 255);
     public GameObject ESPButon;
     public GameObject ESPOFFButon;
-    Button b; Button c;
+    Button OffButonu; Button AktifButonu;
     public GameObject ArabaNesnesi;
 
 
@@ -22,18 +22,18 @@ public class ESP_Buton : MonoBehaviour, IPointerDownHandler
     void Start()
         {
 
-        // b always holds the off button and c the on button, whichever of the two objects this
-        // script sits on.
-        b = ESPOFFButon.GetComponent<Button>();
-        c = ESPButon.GetComponent<Button>();
-        string a = this.gameObject.transform.name;
+        // OffButonu always holds the off button and AktifButonu the on button, whichever of the two
+        // objects this script sits on.
+        OffButonu = ESPOFFButon.GetComponent<Button>();
+        AktifButonu = ESPButon.GetComponent<Button>();
+        string Ad = this.gameObject.transform.name;
         // Only the "ESPOff" copy dims the off button at start, so the two copies on the scene
         // don't both restyle it.
-        if (a == "ESPOff")
+        if (Ad == "ESPOff")
         {
-            ColorBlock colorss = b.colors;
-            colorss.normalColor = new Color32(176, 187, 255, 150);
-            b.colors = colorss;
+            ColorBlock colors = OffButonu.colors;
+            colors.normalColor = new Color32(176, 187, 255, 150);
+            OffButonu.colors = colors;
         }
 
         }
@@ -50,42 +50,42 @@ public class ESP_Buton : MonoBehaviour, IPointerDownHandler
     public void OnPointerDown(PointerEventData data)
     {
 
-        string a = this.gameObject.transform.name;
+        string Ad = this.gameObject.transform.name;
 
         // "ESP" and "ESPAktif" run identical bodies, so renaming either object keeps the same
         // behaviour as long as it matches one of them.
-        if (a == "ESP")
+        if (Ad == "ESP")
         {
             ArabaNesnesi.GetComponent<CarController>().tractionControl=false;
-            ColorBlock colors = b.colors;
+            ColorBlock colors = OffButonu.colors;
             colors.normalColor = new Color32(176, 187, 255, 255);
-            b.colors = colors;
-            // The colour block is read from b, not c, so c takes b's other state colours with only
-            // normalColor changed.
-            ColorBlock colorss = b.colors;
-            colorss.normalColor = Color.black;
-            c.colors = colorss;
+            OffButonu.colors = colors;
+            // The colour block is read from OffButonu, not AktifButonu, so AktifButonu takes the off
+            // button's other state colours with only normalColor changed.
+            ColorBlock aktifColors = OffButonu.colors;
+            aktifColors.normalColor = Color.black;
+            AktifButonu.colors = aktifColors;
         }
-        if (a == "ESPAktif")
+        if (Ad == "ESPAktif")
         {
             ArabaNesnesi.GetComponent<CarController>().tractionControl = false;
-            ColorBlock colors = b.colors;
+            ColorBlock colors = OffButonu.colors;
             colors.normalColor = new Color32(176, 187, 255, 255);
-            b.colors = colors;
-            ColorBlock colorss = b.colors;
-            colorss.normalColor = Color.black;
-            c.colors = colorss;
+            OffButonu.colors = colors;
+            ColorBlock aktifColors = OffButonu.colors;
+            aktifColors.normalColor = Color.black;
+            AktifButonu.colors = aktifColors;
 
         }
-        if (a == "ESPOff")
+        if (Ad == "ESPOff")
         {
             ArabaNesnesi.GetComponent<CarController>().tractionControl = true;
-            ColorBlock colors = b.colors;
+            ColorBlock colors = OffButonu.colors;
             colors.normalColor = Color.black;
-            b.colors = colors;
-            ColorBlock colorss = b.colors;
-            colorss.normalColor = new Color32(176, 187, 255, 255);
-            c.colors = colorss;
+            OffButonu.colors = colors;
+            ColorBlock aktifColors = OffButonu.colors;
+            aktifColors.normalColor = new Color32(176, 187, 255, 255);
+            AktifButonu.colors = aktifColors;
 
         }
     }
