@@ -29,8 +29,7 @@ public class SahipOlunanParcalariGoster : MonoBehaviour
         string TekerlekAdi = PlayerPrefs.GetString("Tekerlek");
         // FindObjectsOfType returns only active objects, so a matching part that starts inactive
         // is not switched on here.
-        UnityEngine.Object[] allObjects = GameObject.FindObjectsOfType(typeof(GameObject));
-        foreach (GameObject go in allObjects)
+        foreach (GameObject go in GameObject.FindObjectsOfType(typeof(GameObject)))
         {
             if (go.name.Length >= TekerlekAdi.Length)
             {
@@ -52,8 +51,7 @@ public class SahipOlunanParcalariGoster : MonoBehaviour
         
 
         string SpoilerAdi = PlayerPrefs.GetString("Spoiler");
-        UnityEngine.Object[] allObject = GameObject.FindObjectsOfType(typeof(GameObject));
-        foreach (GameObject go in allObject)
+        foreach (GameObject go in GameObject.FindObjectsOfType(typeof(GameObject)))
         {
             if (go.name.Length >= SpoilerAdi.Length)
             {
@@ -70,8 +68,7 @@ public class SahipOlunanParcalariGoster : MonoBehaviour
         
 
         string ArabaAdi = PlayerPrefs.GetString("Araba");
-        UnityEngine.Object[] allObjectt = GameObject.FindObjectsOfType(typeof(GameObject));
-        foreach (GameObject go in allObjectt)
+        foreach (GameObject go in GameObject.FindObjectsOfType(typeof(GameObject)))
         {
             if (go.name.Length >= ArabaAdi.Length)
             {
