@@ -41,11 +41,9 @@ public class GarajAnaMenuyeDon : MonoBehaviour, IPointerDownHandler
         if (loadScene == true)
         {
 
-            Image i = YukleniyorNesnesi.GetComponent<Image>(); Color c = i.color;
             // Alpha ping-pongs between 0 and 1 with one-second half periods; for example at
             // Time.time 1.5 it is 0.5.
-            c = new Color(255, 255, 255, Mathf.PingPong(Time.time, 1));
-            i.color = c;
+            YukleniyorNesnesi.GetComponent<Image>().color = new Color(255, 255, 255, Mathf.PingPong(Time.time, 1));
         }
     }
 

@@ -41,11 +41,8 @@ public class Yükleniyor : MonoBehaviour, IPointerDownHandler {
         if (loadScene == true)  
         {
             YukleniyorNesnesi.SetActive(true);
-            Image ım = YukleniyorNesnesi.GetComponent<Image>();
-            Color c = ım.color;
             // Colour parts above 1 are treated as 1, so this is white with an alpha that blinks.
-            c = new Color(255, 255, 255, Mathf.PingPong(Time.time,1)); 
-            ım.color = c;
+            YukleniyorNesnesi.GetComponent<Image>().color = new Color(255, 255, 255, Mathf.PingPong(Time.time,1));
         }
     }
 
