@@ -182,7 +182,7 @@ public class CarController : MonoBehaviour {
         }
 
         bool gaz = Gaz;
-        bool brake = Fren;
+        bool fren = Fren;
 
         if (drivetrain.automatic && drivetrain.gear == 0)
         {
@@ -193,12 +193,12 @@ public class CarController : MonoBehaviour {
             // Once allowed, the brake key drives and the gas key brakes until gas is pressed.
             if (GeriGidebilir) { 
                 gaz = Fren; 
-                brake = Gaz; 
+                fren = Gaz; 
             }
             if (Gaz)
             {
                 GeriGidebilir = false;
-                brake = Gaz;
+                fren = Gaz;
             }
         }
 
@@ -220,7 +220,6 @@ public class CarController : MonoBehaviour {
 
             }
             if (throttleInput < 0f) throttleInput = 1f;
-            // Local brake is the pedal flag; this.brake is the applied 0..1 brake level.
             this.brake = 0f;
         }else{
             ESP = false;
@@ -232,7 +231,7 @@ public class CarController : MonoBehaviour {
         }
         throttle = Mathf.Clamp01(throttle);
 
-        if (brake) {
+        if (fren) {
             if (drivetrain.slipRatio < 0.2f) {
                 this.brake += Time.deltaTime / throttleTime;
             } else {
